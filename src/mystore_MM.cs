@@ -1,0 +1,330 @@
+using UnityEngine;
+using RGSK;
+using UnityEngine.UI;
+using Consoli;
+using UnityEngine.SceneManagement;
+using System;
+
+
+public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
+{
+    private int totalCoins;
+
+    [Header("######### Rewards per Level #########")]
+    public int[] totalRewardsPerLevel;
+
+
+    [Header("######### Cost of Product #########")]
+    public int[] costOfProduct;
+
+    [Header("######### Video Ads Rewards and Coins Packs #########")]
+    [SerializeField] bool inMyStoreRewardedAds;
+    public int videoReward;
+    public int firstPack;
+    public int secondPack;
+    public int thirdPack;
+
+    [Header("######### Store Related Buttons #########")]
+    public GameObject RemoveAdsButton;
+    public GameObject unlockAllButton;
+    public GameObject inAppSheet;
+
+    [Header("######### GSS-INAPPS Script Reference #########")]
+    public GSSInAppPurchases gssInApp;
+
+
+
+    public static mystore_MM myStore_Instance; // Singleton
+
+    //Singleton Usage
+    private void Awake()
+    {
+        if (myStore_Instance == null)
+        {
+
+            myStore_Instance = this;
+        }
+        else if (myStore_Instance != this)
+        {
+            Destroy(gameObject);
+        }
+
+        DontDestroyOnLoad(gameObject);
+    }
+
+    private void OnEnable()
+    {
+        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
+    }
+
+    private void OnDisable()
+    {
+        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        if(PlayerPrefs.GetInt("RemoveAds") == 1)
+        {
+            RemoveAdsButton.SetActive(false);
+        }
+
+        else
+        {
+            RemoveAdsButton.SetActive(true);
+        }
+    }
+
+    public int getTotalCoins()
+    {
+
+        int temp = PlayerPrefs.GetInt("totalCoins_Earned");
+
+        return temp;
+    }
+
+    public void setTotalCoins(int temp)
+    {
+
+        totalCoins = temp;
+
+        PlayerPrefs.SetInt("totalCoins_Earned", totalCoins);
+
+    }
+
+    public int assignCoinsPerLevel(int levelNumber)
+    {
+        return totalRewardsPerLevel[levelNumber];
+    }
+
+    bool returnCheckTotalCoinsForProduct(int productNumber)
+    {
+        if (getTotalCoins() >= costOfProduct[productNumber])
+        {
+
+            return true;
+        }
+
+
+
+
+
+        return false;
+
+
+
+    }
+
+    public bool buyProduct(int productNumber)
+    {
+        if (returnCheckTotalCoinsForProduct(productNumber))
+        {
+
+            return true;
+
+        }
+
+        return false;
+    }
+
+    public int returnCostOfProduct(int productNumber)
+    {
+        return costOfProduct[productNumber];
+    }
+
+
+
+
+
+
+    public void showRewardedAd()
+    {
+        ConsoliGSSUtills.showRewardedVideo();
+
+    }
+
+    void rewardedAdCompleted2()
+    {
+
+        if (inMyStoreRewardedAds)
+        {
+
+         CustomAnalytics.logDesignEvent("Rewarded video ad completed now giving reward of: " + videoReward + " Coins");
+
+            MyStoreHandler_Stunt.myStoreInstance.setTotalCoins(videoReward+ MyStoreHandler_Stunt.myStoreInstance.getTotalCoins());
+
+        }
+
+        RGSK.Menus_Script_Handler_Stunt.msh.updateAllCoins();
+    }
+
+    public void buyInApp(int temp)
+    {
+
+        handlerIAPItem(gssInApp.SKUS[temp].ID);
+
+    }
+
+    public void handlerIAPItem(string id)
+    {
+        GSSInAppPurchases.PurchaseItem(id, this);
+    }
+
+    //IAP Result Functions
+    public void PurchaseSuccessful(string Id)
+    {
+
+
+        if (Id.Equals(gssInApp.SKUS[0].ID))
+        {
+
+            CustomAnalytics.logDesignEvent("In Apps Purchased Successfully: Remove Ads");
+
+            ConsoliGSSUtills.removeAds();
+
+            RemoveAdsButton.SetActive(false);
+
+        }
+
+        if (Id.Equals(gssInApp.SKUS[1].ID))
+        {
+
+
+            CustomAnalytics.logDesignEvent("In Apps Purchased Successfully: Unlock All Levels");
+
+            PlayerPrefs.SetInt("unlockLevel", 12);
+            RGSK.Menus_Script_Handler_Stunt.msh.levelCheck();
+
+        }
+
+        if (Id.Equals(gssInApp.SKUS[2].ID))
+        {
+
+
+            CustomAnalytics.logDesignEvent("In Apps Purchased Successfully Pack of " + firstPack + " Coins");
+
+            MyStoreHandler_Stunt.myStoreInstance.setTotalCoins(firstPack + MyStoreHandler_Stunt.myStoreInstance.getTotalCoins());
+
+            RGSK.Menus_Script_Handler_Stunt.msh.updateAllCoins();
+
+        }
+
+        if (Id.Equals(gssInApp.SKUS[3].ID))
+        {
+
+
+            CustomAnalytics.logDesignEvent("In Apps Purchased Successfully Pack of  " + secondPack + " Coins");
+
+            MyStoreHandler_Stunt.myStoreInstance.setTotalCoins(secondPack + MyStoreHandler_Stunt.myStoreInstance.getTotalCoins());
+
+            RGSK.Menus_Script_Handler_Stunt.msh.updateAllCoins();
+
+        }
+
+        if (Id.Equals(gssInApp.SKUS[4].ID))
+        {
+
+
+
+            CustomAnalytics.logDesignEvent("In Apps Purchased Successfully Pack of  " + thirdPack + " Coins");
+
+            MyStoreHandler_Stunt.myStoreInstance.setTotalCoins(thirdPack + MyStoreHandler_Stunt.myStoreInstance.getTotalCoins());
+
+            RGSK.Menus_Script_Handler_Stunt.msh.updateAllCoins();
+
+        }
+
+        if (Id.Equals(gssInApp.SKUS[5].ID))
+        {
+
+
+            CustomAnalytics.logDesignEvent("In Apps Purchased Successfully: Unlock All Cars");
+
+            for (int i = 0; i < 5; i++)
+            {
+                PlayerPrefs.SetInt("Car" + i, 1);
+
+            }
+
+        }
+
+        if (Id.Equals(gssInApp.SKUS[6].ID))
+        {
+
+
+            CustomAnalytics.logDesignEvent("In Apps Purchased Successfully: Unlock Everything");
+
+            PlayerPrefs.SetInt("unlockLevel", 12);
+            RGSK.Menus_Script_Handler_Stunt.msh.levelCheck();
+            ConsoliGSSUtills.removeAds();
+
+            RemoveAdsButton.SetActive(false);
+            unlockAllButton.SetActive(false);
+            PlayerPrefs.SetInt("UnlockEpisodes", 6);
+
+        }
+        if (Id.Equals(gssInApp.SKUS[7].ID))
+        {
+            CustomAnalytics.logDesignEvent("In Apps Purchased Successfully: Unlock All Levels");
+
+            PlayerPrefs.SetInt("UnlockEpisodes", 6);
+            RGSK.Menus_Script_Handler_Stunt.msh.Unlockallepisodes();
+
+        }
+
+    }
+
+
+    public void RestoreButtonClick()
+    {
+        GSSInAppPurchases.restorePurchases(this);
+    }
+
+    public void PurchaseFailed(string Id)
+    {
+
+        if (GSSInAppPurchases.instance.SKUS[0].ID.Equals(Id))
+        {
+
+            Debug.Log("######################## Remove Ads InApp Canceled ###########################");
+
+        }
+        if (gssInApp.SKUS[1].ID.Equals(Id))
+        {
+
+            Debug.Log("######################## Unlock All(Levels) InApp Canceled ###########################");
+        }
+        if (gssInApp.SKUS[2].ID.Equals(Id))
+        {
+
+            Debug.Log("######################## Unlock All(Levels) InApp Canceled ###########################");
+        }
+        if (gssInApp.SKUS[3].ID.Equals(Id))
+        {
+
+            Debug.Log("######################## Unlock All(Levels) InApp Canceled ###########################");
+        }
+
+        if (gssInApp.SKUS[4].ID.Equals(Id))
+        {
+
+            Debug.Log("######################## Unlock All(Levels) InApp Canceled ###########################");
+        }
+
+        if (gssInApp.SKUS[5].ID.Equals(Id))
+        {
+
+            Debug.Log("######################## Unlock All(Levels) InApp Canceled ###########################");
+        }
+
+        if (gssInApp.SKUS[6].ID.Equals(Id))
+        {
+
+            Debug.Log("######################## Unlock All(Levels) InApp Canceled ###########################");
+        }
+
+        inAppSheet.SetActive(false);
+
+    }
+}
