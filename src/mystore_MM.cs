@@ -152,7 +152,7 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
 
          CustomAnalytics.logDesignEvent("Rewarded video ad completed now giving reward of: " + videoReward + " Coins");
 
-            MyStoreHandler_Stunt.myStoreInstance.setTotalCoins(videoReward+ MyStoreHandler_Stunt.myStoreInstance.getTotalCoins());
+            myStore_Instance.setTotalCoins(videoReward+ myStore_Instance.getTotalCoins());
 
         }
 
@@ -204,7 +204,7 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
 
             CustomAnalytics.logDesignEvent("In Apps Purchased Successfully Pack of " + firstPack + " Coins");
 
-            MyStoreHandler_Stunt.myStoreInstance.setTotalCoins(firstPack + MyStoreHandler_Stunt.myStoreInstance.getTotalCoins());
+            myStore_Instance.setTotalCoins(firstPack + myStore_Instance.getTotalCoins());
 
             RGSK.Menus_Script_Handler_Stunt.msh.updateAllCoins();
 
@@ -216,7 +216,7 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
 
             CustomAnalytics.logDesignEvent("In Apps Purchased Successfully Pack of  " + secondPack + " Coins");
 
-            MyStoreHandler_Stunt.myStoreInstance.setTotalCoins(secondPack + MyStoreHandler_Stunt.myStoreInstance.getTotalCoins());
+            myStore_Instance.setTotalCoins(secondPack + myStore_Instance.getTotalCoins());
 
             RGSK.Menus_Script_Handler_Stunt.msh.updateAllCoins();
 
@@ -229,7 +229,7 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
 
             CustomAnalytics.logDesignEvent("In Apps Purchased Successfully Pack of  " + thirdPack + " Coins");
 
-            MyStoreHandler_Stunt.myStoreInstance.setTotalCoins(thirdPack + MyStoreHandler_Stunt.myStoreInstance.getTotalCoins());
+            myStore_Instance.setTotalCoins(thirdPack + myStore_Instance.getTotalCoins());
 
             RGSK.Menus_Script_Handler_Stunt.msh.updateAllCoins();
 
