@@ -54,12 +54,12 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
 
     private void OnEnable()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
+        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted;
     }
 
     private void OnDisable()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
+        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted;
     }
 
     // Start is called before the first frame update
@@ -144,7 +144,7 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
 
     }
 
-    void rewardedAdCompleted2()
+    void rewardedAdCompleted()
     {
 
         if (inMyStoreRewardedAds)
