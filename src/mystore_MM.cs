@@ -79,9 +79,7 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
     public int getTotalCoins()
     {
 
-        int temp = PlayerPrefs.GetInt("totalCoins_Earned");
-
-        return temp;
+        return PlayerPrefs.GetInt("totalCoins_Earned");
     }
 
     public void setTotalCoins(int temp)
