@@ -82,10 +82,10 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
         return PlayerPrefs.GetInt("totalCoins_Earned");
     }
 
-    public void setTotalCoins(int temp)
+    public void setTotalCoins(int coins)
     {
 
-        totalCoins = temp;
+        totalCoins = coins;
 
         PlayerPrefs.SetInt("totalCoins_Earned", totalCoins);
 
@@ -157,10 +157,10 @@ public class mystore_MM : MonoBehaviour, IGSSInAppPurchases
         RGSK.Menus_Script_Handler_Stunt.msh.updateAllCoins();
     }
 
-    public void buyInApp(int temp)
+    public void buyInApp(int skuIndex)
     {
 
-        handlerIAPItem(gssInApp.SKUS[temp].ID);
+        handlerIAPItem(gssInApp.SKUS[skuIndex].ID);
 
     }
 
